@@ -16,10 +16,9 @@ namespace Norledor
 
         public IllustratorController(string aiVersion)
         {
-            Type type = Type.GetTypeFromProgID(aiVersion);
             // Creating from the ProgID lets one build talk to whichever installed release matches
             // the running process.
-            _instance = type.InvokeMember(null, BindingFlags.CreateInstance, null, null, null);
+            _instance = Microsoft.VisualBasic.Interaction.CreateObject(aiVersion);
         }
 
         public string DoJavaScript(string javaScriptCode, object[] args)
