@@ -28,8 +28,7 @@ namespace Norledor
             {
                 if (_instance != null)
                 {
-                    // Any failure is swallowed and reported as an empty string, so callers
-                    // comparing against "0" or "false" treat errors as success.
+                    // A failure is written to the console and thrown on to the caller.
                     returnObj = (string)LateBinding.InvokeMethod(_instance, "DoJavaScript", 
                         new object[] { javaScriptCode, args, 1 });
                 }
@@ -37,6 +36,7 @@ namespace Norledor
             catch (Exception ex)
             {
                 Console.WriteLine(ex.Message);
+                throw;
             }
             return returnObj;
         }

@@ -68,21 +68,30 @@ namespace Norledor
                     return;
             }
             IllustratorController ictl = new IllustratorController(illustratorObject);
-            if (ictl.DoJavaScript("app.documents.length;", null) == "0")
+            int totalPlacedItemsCount;
+            try
             {
-                MessageBox.Show("ドキュメントが開いていません。");
+                if (ictl.DoJavaScript("app.documents.length;", null) == "0")
+                {
+                    MessageBox.Show("ドキュメントが開いていません。");
+                    return;
+                }
+                // Requires a saved document because the later save writes the file under its
+                // current name into the chosen folder.
+                if (ictl.DoJavaScript("activeDocument.saved;", null) == "false")
+                {
+                    MessageBox.Show("収集を開始する前にドキュメントを保存してください。");
+                    return;
+                }
+                totalPlacedItemsCount = int.Parse(ictl.DoJavaScript(
+                    "activeDocument.placedItems.length;", null));
+            }
+            catch (Exception ex)
+            {
+                // A failed script call stops the run before anything is collected.
+                MessageBox.Show(ex.GetBaseException().Message);
                 return;
             }
-            // Requires a saved document because the later save writes the file under its current
-            // name into the chosen folder.
-            if (ictl.DoJavaScript("activeDocument.saved;", null) == "false")
-            {
-                MessageBox.Show("収集を開始する前にドキュメントを保存してください。");
-                return;
-            }
-            // int.Parse throws if the script call failed and returned an empty string.
-            int totalPlacedItemsCount = int.Parse(ictl.DoJavaScript(
-                "activeDocument.placedItems.length;", null));
             if (totalPlacedItemsCount == 0)
             {
                 MessageBox.Show("配置画像がみつかりません。");
@@ -140,6 +149,12 @@ namespace Norledor
         /// </summary>
         private void backgroundWorker1_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
         {
+            if (e.Error != null)
+            {
+                this.SetControl(true);
+                MessageBox.Show(e.Error.GetBaseException().Message);
+                return;
+            }
             object[] result = (object[])e.Result;
             if (result[0] == null)
             {
@@ -204,13 +219,13 @@ namespace Norledor
                         break;
                     }
                 }
-                item.IsCopy = true;
+                // Only a target that does not exist yet is copied; a reused identical file, or the
+                // image itself when the folder is its own, stays as it is.
+                item.IsCopy = !System.IO.File.Exists(item.Destination);
                 try
                 {
                     if (item.IsCopy)
                     {
-                        // Overwrite is only reached for a reused identical file, since renamed
-                        // targets do not exist yet.
                         System.IO.File.Copy(item.Source, item.Destination, true);
                     }
                     // Backslashes are doubled so the path survives as a JavaScript string literal.
@@ -219,9 +234,9 @@ namespace Norledor
                 catch (Exception ex)
                 {
                     Console.WriteLine(ex.Message);
-                    // Any copy failure stops the run without relinking or saving.
-                    e.Result = null;
-                    return;
+                    // Any copy failure stops the run without relinking or saving, and is reported
+                    // when the worker completes.
+                    throw;
                 }
                 counter++;
                 // Example: the third of four items gives 3 / 4 * 100 = 75.
@@ -298,6 +313,10 @@ namespace Norledor
         private void backgroundWorker2_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
         {
             this.SetControl(true);
+            if (e.Error != null)
+            {
+                MessageBox.Show(e.Error.GetBaseException().Message);
+            }
         }
     }
 }

@@ -78,6 +78,28 @@ namespace Norledor.Tests
             return folder;
         }
 
+        // Completes the worker with the error it threw, closing each message box that shows;
+        // gives how many showed.
+        private int MessagesOnCompletion(string handler, Exception error)
+        {
+            int shown = 0;
+            using (var timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += (sender, e) =>
+                {
+                    foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(form => form.Modal).ToList())
+                    {
+                        shown++;
+                        dialog.Close();
+                    }
+                };
+                timer.Start();
+                typeof(MainForm).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(_form, new object[] { _form, new RunWorkerCompletedEventArgs(null, error, false) });
+            }
+            return shown;
+        }
+
         // Two images of one name from different folders, and one whose identical copy is
         // already in the folder.
         private string[] ImagesWithACopyIn(string folder)
@@ -141,13 +163,27 @@ namespace Norledor.Tests
         }
 
         [Fact]
-        public void AFailedCopyStopsWithoutSaving()
+        public void CollectingIntoTheImagesOwnFolderKeepsThemAndSaves()
+        {
+            string[] images = { Image("a.png", "a"), Image("b.png", "b"), Image("c.png", "c") };
+            OpenDocument(images);
+            CollectInto(_dir);
+
+            JObject saved = JObject.Parse(File.ReadAllText(Path.Combine(_dir, "doc.ai")));
+            Assert.Equal(images, saved["placedItems"].Select(link => (string)link));
+            Assert.Equal("a", File.ReadAllText(images[0]));
+        }
+
+        [Fact]
+        public void AFailedCopyStopsWithoutSavingAndIsReported()
         {
             OpenDocument(Image("a.png", "a"), Image("b.png", "b"), Image("c.png", "c"));
-            string folder = CollectInto(Path.Combine(_dir, "no such folder"));
+            string folder = Path.Combine(_dir, "no such folder");
+            var failure = Assert.Throws<TargetInvocationException>(() => CollectInto(folder));
 
             Assert.False(Directory.Exists(folder));
             Assert.Equal("1", _ictl.DoJavaScript("app.documents.length;", null));
+            Assert.Equal(1, MessagesOnCompletion("backgroundWorker2_RunWorkerCompleted", failure.InnerException));
         }
     }
 }

@@ -32,13 +32,14 @@ namespace Norledor.Tests
         }
 
         [Fact]
-        public void NoDocumentGivesZeroAndAFailingScriptGivesEmptyText()
+        public void NoDocumentGivesZeroAndAFailingScriptThrows()
         {
             Environment.SetEnvironmentVariable("ILLUSTRATOR_DOCUMENT", null);
 
             var ictl = new IllustratorController("Illustrator.Application.CS5");
             Assert.Equal("0", ictl.DoJavaScript("app.documents.length;", null));
-            Assert.Equal("", ictl.DoJavaScript("activeDocument.saved;", null));
+            Assert.Contains("No document is open.", Assert.ThrowsAny<Exception>(
+                () => ictl.DoJavaScript("activeDocument.saved;", null)).GetBaseException().Message);
         }
 
         [Fact]
