@@ -21,7 +21,7 @@ namespace Norledor
             this.embedICCProfileCheckBox = new System.Windows.Forms.CheckBox();
             this.compressedCheckBox = new System.Windows.Forms.CheckBox();
             this.executeButton = new System.Windows.Forms.Button();
-            this.progeressBar1 = new System.Windows.Forms.ProgressBar();
+            this.progressBar1 = new System.Windows.Forms.ProgressBar();
             this.folderBrowserDialog1 = new System.Windows.Forms.FolderBrowserDialog();
             this.panel1 = new System.Windows.Forms.Panel();
             this.backgroundWorker1 = new System.ComponentModel.BackgroundWorker();
@@ -90,13 +90,13 @@ namespace Norledor
             this.executeButton.UseVisualStyleBackColor = true;
             this.executeButton.Click += new System.EventHandler(this.executeButton_Click);
             // 
-            // progeressBar1
+            // progressBar1
             // 
-            this.progeressBar1.Location = new System.Drawing.Point(13, 123);
-            this.progeressBar1.Name = "progeressBar1";
-            this.progeressBar1.Size = new System.Drawing.Size(186, 23);
-            this.progeressBar1.TabIndex = 1;
-            this.progeressBar1.Visible = false;
+            this.progressBar1.Location = new System.Drawing.Point(13, 123);
+            this.progressBar1.Name = "progressBar1";
+            this.progressBar1.Size = new System.Drawing.Size(186, 23);
+            this.progressBar1.TabIndex = 1;
+            this.progressBar1.Visible = false;
             // 
             // panel1
             // 
@@ -129,7 +129,7 @@ namespace Norledor
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(292, 158);
             this.Controls.Add(this.panel1);
-            this.Controls.Add(this.progeressBar1);
+            this.Controls.Add(this.progressBar1);
             this.Controls.Add(this.executeButton);
             this.MaximizeBox = false;
             this.MaximumSize = new System.Drawing.Size(300, 192);
@@ -149,7 +149,7 @@ namespace Norledor
         private System.Windows.Forms.CheckBox embedICCProfileCheckBox;
         private System.Windows.Forms.CheckBox compressedCheckBox;
         private System.Windows.Forms.Button executeButton;
-        private System.Windows.Forms.ProgressBar progeressBar1;
+        private System.Windows.Forms.ProgressBar progressBar1;
         private System.Windows.Forms.FolderBrowserDialog folderBrowserDialog1;
         private System.Windows.Forms.Panel panel1;
         private System.ComponentModel.BackgroundWorker backgroundWorker1;

@@ -8,7 +8,7 @@ namespace Norledor
 {
     public partial class MainForm : Form
     {
-        private delegate void SetProgeressBarStyleDelegate(
+        private delegate void SetProgressBarStyleDelegate(
             System.Windows.Forms.ProgressBarStyle style);
 
         private string applicationName = "Adobe Illustrator";
@@ -100,7 +100,7 @@ namespace Norledor
 
             // Disables input while workers run so a second run cannot start on the same document.
             this.SetControl(false);
-            this.progeressBar1.Style = ProgressBarStyle.Marquee;
+            this.progressBar1.Style = ProgressBarStyle.Marquee;
             this.backgroundWorker1.RunWorkerAsync(new object[] { ictl, totalPlacedItemsCount });
         }
 
@@ -108,7 +108,7 @@ namespace Norledor
         {
             this.panel1.Enabled = enabled;
             this.executeButton.Enabled = enabled;
-            this.progeressBar1.Visible = !enabled;
+            this.progressBar1.Visible = !enabled;
         }
 
         /// <summary>
@@ -167,8 +167,8 @@ namespace Norledor
             DialogResult dr = this.folderBrowserDialog1.ShowDialog();
             if (dr == DialogResult.OK)
             {
-                this.progeressBar1.Value = 0;
-                this.progeressBar1.Style = ProgressBarStyle.Continuous;
+                this.progressBar1.Value = 0;
+                this.progressBar1.Style = ProgressBarStyle.Continuous;
                 this.backgroundWorker2.RunWorkerAsync(e.Result);
             }
             else
@@ -177,9 +177,9 @@ namespace Norledor
             }
         }
 
-        private void SetProgeressBarStyle(System.Windows.Forms.ProgressBarStyle style)
+        private void SetProgressBarStyle(System.Windows.Forms.ProgressBarStyle style)
         {
-            this.progeressBar1.Style = style;
+            this.progressBar1.Style = style;
         }
 
         /// <summary>
@@ -259,7 +259,7 @@ namespace Norledor
             }
 
             // Control changes from the worker thread must be marshalled onto the UI thread.
-            this.progeressBar1.Invoke(new SetProgeressBarStyleDelegate(SetProgeressBarStyle),
+            this.progressBar1.Invoke(new SetProgressBarStyleDelegate(SetProgressBarStyle),
                 System.Windows.Forms.ProgressBarStyle.Marquee);
             // Layers are unlocked and shown so every placed item can be relinked, then restored
             // before saving; items are matched by index, so order must match the read pass.
@@ -307,7 +307,7 @@ namespace Norledor
 
         private void backgroundWorker2_ProgressChanged(object sender, System.ComponentModel.ProgressChangedEventArgs e)
         {
-            this.progeressBar1.Value = e.ProgressPercentage;
+            this.progressBar1.Value = e.ProgressPercentage;
         }
 
         private void backgroundWorker2_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)

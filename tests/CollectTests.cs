@@ -139,7 +139,7 @@ namespace Norledor.Tests
                 Directory.GetFiles(folder).Select(Path.GetFileName).OrderBy(name => name, StringComparer.Ordinal));
             Assert.Equal("first", File.ReadAllText(Path.Combine(folder, "photo.png")));
             Assert.Equal("second photo", File.ReadAllText(Path.Combine(folder, "photo(1).png")));
-            Assert.Equal(100, StartTests.Field<ProgressBar>(_form, "progeressBar1").Value);
+            Assert.Equal(100, StartTests.Field<ProgressBar>(_form, "progressBar1").Value);
             Assert.Equal("1", _ictl.DoJavaScript("app.documents.length;", null));
         }
 
