@@ -1,7 +1,4 @@
 using System;
-using System.Reflection;
-using System.Windows.Forms;
-using Microsoft.Win32;
 using System.Diagnostics;
 
 namespace Norledor
