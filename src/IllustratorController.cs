@@ -11,11 +11,11 @@ namespace Norledor
     {
         protected object _instance;
 
-        public IllustratorController(string aiVersion)
+        public IllustratorController(string progId)
         {
             // Creating from the ProgID lets one build talk to whichever installed release matches
             // the running process.
-            _instance = Microsoft.VisualBasic.Interaction.CreateObject(aiVersion);
+            _instance = Microsoft.VisualBasic.Interaction.CreateObject(progId);
         }
 
         public string DoJavaScript(string javaScriptCode, object[] args)

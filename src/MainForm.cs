@@ -51,23 +51,23 @@ namespace Norledor
                 MessageBox.Show(string.Format("{0} が起動していません。", applicationName));
                 return;
             }
-            string illustratorObject = string.Empty;
+            string progId = string.Empty;
             switch (version)
             {
                 case 13:
-                    illustratorObject = "Illustrator.Application.4";
+                    progId = "Illustrator.Application.4";
                     break;
                 case 14:
-                    illustratorObject = "Illustrator.Application.CS4";
+                    progId = "Illustrator.Application.CS4";
                     break;
                 case 15:
-                    illustratorObject = "Illustrator.Application.CS5";
+                    progId = "Illustrator.Application.CS5";
                     break;
                 default:
                     MessageBox.Show(string.Format("{0} が起動していません。", applicationName));
                     return;
             }
-            IllustratorController ictl = new IllustratorController(illustratorObject);
+            IllustratorController ictl = new IllustratorController(progId);
             int totalPlacedItemsCount;
             try
             {
