@@ -53,11 +53,16 @@ namespace Norledor.Tests
             _ictl = new IllustratorController("Illustrator.Application.CS5");
         }
 
+        private void Handle(string handler, EventArgs e)
+        {
+            typeof(MainForm).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(_form, new object[] { _form, e });
+        }
+
         private object Run(string handler, object argument)
         {
             var e = new DoWorkEventArgs(argument);
-            typeof(MainForm).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(_form, new object[] { _form, e });
+            Handle(handler, e);
             return e.Result;
         }
 
@@ -94,8 +99,7 @@ namespace Norledor.Tests
                     }
                 };
                 timer.Start();
-                typeof(MainForm).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance)
-                    .Invoke(_form, new object[] { _form, new RunWorkerCompletedEventArgs(null, error, false) });
+                Handle(handler, new RunWorkerCompletedEventArgs(null, error, false));
             }
             return shown;
         }
